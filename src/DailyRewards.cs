@@ -12,7 +12,7 @@ public class DailyRewards {
 	}
 
     public static long getCurrentMinutes(){
-        return CurrentTimeMillis/1000/60/60; 
+        return CurrentTimeMillis/1000/60; 
     }
 
     public static long CurrentTimeMillis {
