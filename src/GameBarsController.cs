@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GameBarsController : MonoBehaviour
+{
+	public bool BONUS_GAME;
+}

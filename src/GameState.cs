@@ -1,0 +1,5 @@
+public enum GameState
+{
+	IDLE,
+	SPINNING_FINISHED_TAKEWIN
+}

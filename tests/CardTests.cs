@@ -1,0 +1,93 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class CardTests
+{
+	/// <summary>Taps the colours 0.1 s apart and plays the round out; returns the card dealt.</summary>
+	private static string Guess(Scene scene, Action eachFrame, params bool[] black)
+	{
+		foreach (bool colour in black)
+		{
+			scene.card.showCard(colour);
+			Host.Run(0.1f);
+		}
+		string dealt = null;
+		Host.RunUntilIdle(delegate
+		{
+			dealt ??= Look.Sprite(scene.card) != "card-0" ? Look.Sprite(scene.card) : null;
+			eachFrame?.Invoke();
+		});
+		return dealt;
+	}
+
+	private static bool IsBlack(string card) => int.Parse(card.Substring(5)) <= 8;
+
+	[Fact]
+	public void GuessDoublesOrClearsThePendingWinAndTurnsTheCardBack()
+	{
+		Scene scene = Scene.Build();
+		PlayerController.Data.currentWin = 100;
+		string dealt = Guess(scene, null, true);
+		Assert.Equal(IsBlack(dealt) ? 200 : 0, PlayerController.Data.currentWin);
+		Assert.Equal("card-0", Look.Sprite(scene.card));
+		Assert.Equal(Vector3.one, scene.card.transform.localScale);
+	}
+
+	[Fact]
+	public void OnlyTheFirstGuessCountsAndEachOutcomeShowsItsFace()
+	{
+		Scene scene = Scene.Build();
+		bool won = false, lost = false;
+		for (int round = 0; round < 40 && !(won && lost); round++)
+		{
+			PlayerController.Data.currentWin = 100;
+			scene.card.loseSound.played = false;
+			bool popUp = false, face = false;
+			bool black = IsBlack(Guess(scene, delegate
+			{
+				popUp |= scene.win.gameObject.activeSelf && scene.win.transform.localScale.x > 0f;
+				face |= scene.card.noWinSmile.localScale.x > 0f;
+			}, true, false));
+			Assert.Equal(black ? 200 : 0, PlayerController.Data.currentWin);
+			Assert.Equal(black, popUp);
+			Assert.Equal(!black, face);
+			Assert.Equal(!black, scene.card.loseSound.played);
+			Assert.Equal(new Vector3(0f, 0f, 0f), scene.card.noWinSmile.localScale);
+			won |= black;
+			lost |= !black;
+		}
+		Assert.True(won && lost);
+	}
+
+	[Fact]
+	public void AtTutorialStepTenEveryGuessWins()
+	{
+		Scene scene = Scene.Build();
+		GameController.TUTORIAL_ON = true;
+		GameController.tutorialState = 10;
+		PlayerController.Data.currentWin = 1;
+		for (int i = 0; i < 8; i++)
+		{
+			Guess(scene, null, i % 2 == 0);
+		}
+		Assert.Equal(256, PlayerController.Data.currentWin);
+	}
+
+	[Fact]
+	public void WarpWigglesOnlyAHiddenCard()
+	{
+		Scene scene = Scene.Build();
+		scene.card.warpCard();
+		Host.Run(0.1f);
+		Assert.NotEqual(Vector3.one, scene.card.transform.localScale);
+		Host.RunUntilIdle();
+		Assert.Equal(Vector3.one, scene.card.transform.localScale);
+		scene.card.showCard(true);
+		Host.Run(1f);
+		Vector3 shown = scene.card.transform.localScale;
+		scene.card.warpCard();
+		Host.Frame();
+		Assert.Equal(shown, scene.card.transform.localScale);
+	}
+}

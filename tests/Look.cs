@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The tests share the engine's statics: one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>What a player sees, read off the scene.</summary>
+public static class Look
+{
+	public static string Sprite(Component component) => component.GetComponent<Image>().sprite.name;
+
+	public static string Sprite(GameObject gameObject) => gameObject.GetComponent<Image>().sprite.name;
+
+	public static void ButtonsBack(Scene scene, bool back)
+	{
+		foreach (GameObject button in new[] { scene.game.paytableButton, scene.game.pauseButton })
+		{
+			Assert.Equal(button.name + (back ? "-off" : "-on"), Sprite(button));
+			Assert.Equal(back, button.GetComponent<Button>().interactable);
+		}
+		Assert.Equal(back, GameController.canPause);
+	}
+}
