@@ -33,13 +33,11 @@ public static class Program
 
 	private static int[] Numbers(string[] args, int min, int max) => args.Select(int.Parse).Select(n => n >= min && n <= max ? n : throw new FormatException()).ToArray();
 
-	private static string Name(GameObject gameObject) => gameObject.GetComponent<Image>().sprite.name;
-
 	private static string Buttons(Scene scene)
 	{
 		GameController game = scene.game;
-		return "paytable: " + Name(game.paytableButton) + ", interactable " + game.paytableButton.GetComponent<Button>().interactable
-			+ "; pause: " + Name(game.pauseButton) + ", interactable " + game.pauseButton.GetComponent<Button>().interactable
+		return "paytable: " + Scene.Sprite(game.paytableButton) + ", interactable " + game.paytableButton.GetComponent<Button>().interactable
+			+ "; pause: " + Scene.Sprite(game.pauseButton) + ", interactable " + game.pauseButton.GetComponent<Button>().interactable
 			+ "; canPause " + GameController.canPause;
 	}
 
@@ -84,13 +82,13 @@ public static class Program
 			{
 				popUp |= card.win.gameObject.activeSelf && card.win.transform.localScale.x > 0f;
 				noWin |= card.card.noWinSmile.localScale.x > 0f;
-				if (dealt == null && Name(card.card.gameObject) != "card-0")
+				if (dealt == null && Scene.Sprite(card.card.gameObject) != "card-0")
 				{
-					dealt = Name(card.card.gameObject);
+					dealt = Scene.Sprite(card.card.gameObject);
 					Console.WriteLine("card dealt: " + dealt + ", currentWin " + PlayerController.Data.currentWin);
 				}
 			});
-			Console.WriteLine("card-win pop-up showed " + popUp + ", no-win face showed " + noWin + ", card back to " + Name(card.card.gameObject));
+			Console.WriteLine("card-win pop-up showed " + popUp + ", no-win face showed " + noWin + ", card back to " + Scene.Sprite(card.card.gameObject));
 			return true;
 		case "chests" when rest.Length >= 2:
 			int[] bet = Numbers(rest.Take(1).ToArray(), 0, int.MaxValue);

@@ -106,11 +106,14 @@ public class Scene
 		return scene;
 	}
 
+	/// <summary>The name of the sprite that an object's Image shows.</summary>
+	public static string Sprite(GameObject shown) => shown.GetComponent<Image>().sprite.name;
+
 	/// <summary>A chest as a player sees it: its sprite, its coin label when shown, and whether it is dimmed.</summary>
 	public static string Shown(GameObject chest)
 	{
 		Text label = chest.GetComponentInChildren<Text>();
-		return chest.GetComponent<Image>().sprite.name + (label.enabled ? " " + label.text : string.Empty) + (chest.GetComponent<Image>().color.r < 1f ? " dimmed" : string.Empty);
+		return Sprite(chest) + (label.enabled ? " " + label.text : string.Empty) + (chest.GetComponent<Image>().color.r < 1f ? " dimmed" : string.Empty);
 	}
 
 	private static GameObject Make(string name, Transform parent = null)

@@ -15,7 +15,7 @@ public class CardTests
 		string dealt = null;
 		Host.RunUntilIdle(delegate
 		{
-			dealt ??= Look.Sprite(scene.card) != "card-0" ? Look.Sprite(scene.card) : null;
+			dealt ??= Scene.Sprite(scene.card.gameObject) != "card-0" ? Scene.Sprite(scene.card.gameObject) : null;
 			eachFrame?.Invoke();
 		});
 		return dealt;
@@ -30,7 +30,7 @@ public class CardTests
 		PlayerController.Data.currentWin = 100;
 		string dealt = Guess(scene, null, true);
 		Assert.Equal(IsBlack(dealt) ? 200 : 0, PlayerController.Data.currentWin);
-		Assert.Equal("card-0", Look.Sprite(scene.card));
+		Assert.Equal("card-0", Scene.Sprite(scene.card.gameObject));
 		Assert.Equal(Vector3.one, scene.card.transform.localScale);
 	}
 

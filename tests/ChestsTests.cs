@@ -48,7 +48,7 @@ public class ChestsTests
 		AssertCredited(scene, shown[2]);
 		Assert.False(scene.game.gameBarsController.BONUS_GAME);
 		Assert.Equal(new Vector3(0f, 0f, 0f), scene.chests.chestWindow.transform.localScale);
-		Assert.All(scene.chests.chests, chest => Assert.Equal("opening-0", Look.Sprite(chest)));
+		Assert.All(scene.chests.chests, chest => Assert.Equal("opening-0", Scene.Sprite(chest)));
 	}
 
 	[Theory]

@@ -8,15 +8,11 @@ using Xunit;
 /// <summary>What a player sees, read off the scene.</summary>
 public static class Look
 {
-	public static string Sprite(Component component) => component.GetComponent<Image>().sprite.name;
-
-	public static string Sprite(GameObject gameObject) => gameObject.GetComponent<Image>().sprite.name;
-
 	public static void ButtonsBack(Scene scene, bool back)
 	{
 		foreach (GameObject button in new[] { scene.game.paytableButton, scene.game.pauseButton })
 		{
-			Assert.Equal(button.name + (back ? "-off" : "-on"), Sprite(button));
+			Assert.Equal(button.name + (back ? "-off" : "-on"), Scene.Sprite(button));
 			Assert.Equal(back, button.GetComponent<Button>().interactable);
 		}
 		Assert.Equal(back, GameController.canPause);

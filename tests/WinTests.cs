@@ -18,7 +18,7 @@ public class WinTests
 		Look.ButtonsBack(scene, true);
 		Host.RunUntilIdle();
 		Assert.False(scene.win.gameObject.activeSelf);
-		Assert.Equal("win-0", Look.Sprite(scene.win));
+		Assert.Equal("win-0", Scene.Sprite(scene.win.gameObject));
 	}
 
 	[Fact]
