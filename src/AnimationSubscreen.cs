@@ -74,7 +74,7 @@ public class AnimationSubscreen : MonoBehaviour
 		}
 		else
 		{
-			base.transform.DOLocalMove(defaultPosition, 0.2f).SetLoops(1).SetEase(Ease.Linear);
+			base.transform.DOMove(defaultPosition, 0.2f).SetLoops(1).SetEase(Ease.Linear);
 		}
 	}
 

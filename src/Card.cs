@@ -49,9 +49,8 @@ public class Card : MonoBehaviour
 
 	private int getRandomCard()
 	{
-		// The upper bound of Next is exclusive, so this yields 1 to 15 and index 16 is never dealt
-		// here.
-		return random.Next(1, 16);
+		// The upper bound of Next is exclusive, so this yields 1 to 16.
+		return random.Next(1, 17);
 	}
 
 	public void warpCard()
@@ -84,11 +83,11 @@ public class Card : MonoBehaviour
 			Log.l("Tutorial guess");
 			if (guessedBlack)
 			{
-				cardID = random.Next(1, 8);
+				cardID = random.Next(1, 9);
 			}
 			else
 			{
-				cardID = random.Next(9, 16);
+				cardID = random.Next(9, 17);
 			}
 		}
 		else

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -38,26 +39,26 @@ public class CardTests
 	public void OnlyTheFirstGuessCountsAndEachOutcomeShowsItsFace()
 	{
 		Scene scene = Scene.Build();
-		bool won = false, lost = false;
-		for (int round = 0; round < 40 && !(won && lost); round++)
+		HashSet<string> dealt = new HashSet<string>();
+		for (int round = 0; round < 400 && dealt.Count < 16; round++)
 		{
 			PlayerController.Data.currentWin = 100;
 			scene.card.loseSound.played = false;
 			bool popUp = false, face = false;
-			bool black = IsBlack(Guess(scene, delegate
+			string card = Guess(scene, delegate
 			{
 				popUp |= scene.win.gameObject.activeSelf && scene.win.transform.localScale.x > 0f;
 				face |= scene.card.noWinSmile.localScale.x > 0f;
-			}, true, false));
+			}, true, false);
+			bool black = IsBlack(card);
 			Assert.Equal(black ? 200 : 0, PlayerController.Data.currentWin);
 			Assert.Equal(black, popUp);
 			Assert.Equal(!black, face);
 			Assert.Equal(!black, scene.card.loseSound.played);
 			Assert.Equal(new Vector3(0f, 0f, 0f), scene.card.noWinSmile.localScale);
-			won |= black;
-			lost |= !black;
+			dealt.Add(card);
 		}
-		Assert.True(won && lost);
+		Assert.Equal(16, dealt.Count);
 	}
 
 	[Fact]
@@ -66,12 +67,14 @@ public class CardTests
 		Scene scene = Scene.Build();
 		GameController.TUTORIAL_ON = true;
 		GameController.tutorialState = 10;
-		PlayerController.Data.currentWin = 1;
-		for (int i = 0; i < 8; i++)
+		HashSet<string> dealt = new HashSet<string>();
+		for (int i = 0; i < 400 && dealt.Count < 16; i++)
 		{
-			Guess(scene, null, i % 2 == 0);
+			PlayerController.Data.currentWin = 1;
+			dealt.Add(Guess(scene, null, i % 2 == 0));
+			Assert.Equal(2, PlayerController.Data.currentWin);
 		}
-		Assert.Equal(256, PlayerController.Data.currentWin);
+		Assert.Equal(16, dealt.Count);
 	}
 
 	[Fact]

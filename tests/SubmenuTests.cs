@@ -40,6 +40,21 @@ public class SubmenuTests
 	}
 
 	[Fact]
+	public void HideDialogTakesThePanelBackToItsStartUnderAMovedParent()
+	{
+		Scene scene = Scene.Build();
+		Transform parent = new GameObject("canvas").transform;
+		parent.position = new Vector3(540f, 960f, 0f);
+		scene.submenu.transform.SetParent(parent);
+		scene.submenu.gameObject.SetActive(true);
+		Host.RunUntilIdle();
+		Assert.Equal(parent.position, scene.submenu.transform.position);
+		scene.submenu.HideDialog();
+		Host.RunUntilIdle();
+		Assert.Equal(start, scene.submenu.transform.position);
+	}
+
+	[Fact]
 	public void FadingPanelIsSquashedFirstAndHideDialogAndRightAndShowComeBack()
 	{
 		Scene scene = Show(true);
