@@ -24,6 +24,17 @@ public class CardTests
 
 	private static bool IsBlack(string card) => int.Parse(card.Substring(5)) <= 8;
 
+	/// <summary>Plays rounds until every card 1-16 has been dealt, for at most 400 rounds.</summary>
+	private static void UntilEveryCardIsDealt(Func<int, string> round)
+	{
+		HashSet<string> dealt = new HashSet<string>();
+		for (int i = 0; i < 400 && dealt.Count < 16; i++)
+		{
+			dealt.Add(round(i));
+		}
+		Assert.Equal(16, dealt.Count);
+	}
+
 	[Fact]
 	public void GuessDoublesOrClearsThePendingWinAndTurnsTheCardBack()
 	{
@@ -39,8 +50,7 @@ public class CardTests
 	public void OnlyTheFirstGuessCountsAndEachOutcomeShowsItsFace()
 	{
 		Scene scene = Scene.Build();
-		HashSet<string> dealt = new HashSet<string>();
-		for (int round = 0; round < 400 && dealt.Count < 16; round++)
+		UntilEveryCardIsDealt(delegate
 		{
 			PlayerController.Data.currentWin = 100;
 			scene.card.loseSound.played = false;
@@ -56,9 +66,8 @@ public class CardTests
 			Assert.Equal(!black, face);
 			Assert.Equal(!black, scene.card.loseSound.played);
 			Assert.Equal(new Vector3(0f, 0f, 0f), scene.card.noWinSmile.localScale);
-			dealt.Add(card);
-		}
-		Assert.Equal(16, dealt.Count);
+			return card;
+		});
 	}
 
 	[Fact]
@@ -67,14 +76,13 @@ public class CardTests
 		Scene scene = Scene.Build();
 		GameController.TUTORIAL_ON = true;
 		GameController.tutorialState = 10;
-		HashSet<string> dealt = new HashSet<string>();
-		for (int i = 0; i < 400 && dealt.Count < 16; i++)
+		UntilEveryCardIsDealt(delegate(int i)
 		{
 			PlayerController.Data.currentWin = 1;
-			dealt.Add(Guess(scene, null, i % 2 == 0));
+			string card = Guess(scene, null, i % 2 == 0);
 			Assert.Equal(2, PlayerController.Data.currentWin);
-		}
-		Assert.Equal(16, dealt.Count);
+			return card;
+		});
 	}
 
 	[Fact]
