@@ -57,30 +57,30 @@ public class BlurCameraResizer : MonoBehaviour
 
 	public void Start()
 	{
-		newViewPort_Y = 0.375f;
-		newViewPort_H = 0.383f;
-		newViewPort_X = 0.119f;
-		newViewPort_W = 0.76f;
+		newViewPort_Y = VIEWPORT_Y;
+		newViewPort_H = VIEWPORT_H;
+		newViewPort_X = VIEWPORT_X;
+		newViewPort_W = VIEWPORT_W;
 		cam = GetComponent<Camera>();
 		targetObjectRect = resizeToThisObject.GetComponent<RectTransform>();
-		currentScreenRatio = (float)Screen.width / (float)Screen.height;
+		currentScreenRatio = (float)Screen.width / Screen.height;
 		// Example: a 1440x2560 screen has ratio 0.5625, giving 1.0; a 1080x2340 screen gives about
 		// 0.82, so content is scaled to its height.
-		ratio1vsratio2 = currentScreenRatio / 0.5625f;
+		ratio1vsratio2 = currentScreenRatio / VIEWPORT_SCREEN_RATIO;
 		Log.l("P1/P2: " + ratio1vsratio2);
-		adjustedGameContentWidth = (float)Screen.width / ratio1vsratio2;
+		adjustedGameContentWidth = Screen.width / ratio1vsratio2;
 		Log.l("Real W: " + Screen.width + " Adjusted W: " + adjustedGameContentWidth);
-		adjustedObjectWidth = adjustedGameContentWidth / 1080f * targetObjectRect.rect.width;
+		adjustedObjectWidth = adjustedGameContentWidth / ORIGIN_W * targetObjectRect.rect.width;
 		Log.l("Real Target W: " + targetObjectRect.rect.width + " Adjusted Target W: " + adjustedObjectWidth);
-		adjustedObjectX = adjustedGameContentWidth / 1080f * targetObjectRect.anchoredPosition.x;
+		adjustedObjectX = adjustedGameContentWidth / ORIGIN_W * targetObjectRect.anchoredPosition.x;
 		Log.l("Real Target X: " + targetObjectRect.anchoredPosition.x + " Adjusted Target X: " + adjustedObjectX);
 		// Pixels from the screen's left edge to the target's left side: half the screen, plus its
 		// centred offset, minus half its width.
-		deltaXleftOrigin = (float)Screen.width / 2f + adjustedObjectX - adjustedObjectWidth / 2f;
-		newViewPort_X = 1f / (float)Screen.width * deltaXleftOrigin;
+		deltaXleftOrigin = Screen.width / 2f + adjustedObjectX - adjustedObjectWidth / 2f;
+		newViewPort_X = 1f / Screen.width * deltaXleftOrigin;
 		Log.l("X from left: " + deltaXleftOrigin + " Adjusted final X: " + newViewPort_X);
 		// Only X and W follow the aspect ratio; Y and H keep the fixed design fractions.
-		newViewPort_W = 0.76f / ratio1vsratio2;
+		newViewPort_W = VIEWPORT_W / ratio1vsratio2;
 		cam.rect = new Rect(newViewPort_X, newViewPort_Y, newViewPort_W, newViewPort_H);
 	}
 }
