@@ -18,7 +18,7 @@ public class ChestsController : MonoBehaviour
 
 	private Transform thisTransform;
 
-	private Image[] spriteRenderer;
+	private Image[] chestImages;
 
 	private int selectedChestID;
 
@@ -52,10 +52,10 @@ public class ChestsController : MonoBehaviour
 	private void Awake()
 	{
 		thisTransform = base.transform;
-		spriteRenderer = new Image[chests.Length];
+		chestImages = new Image[chests.Length];
 		for (int i = 0; i < chests.Length; i++)
 		{
-			spriteRenderer[i] = chests[i].GetComponent<Image>();
+			chestImages[i] = chests[i].GetComponent<Image>();
 		}
 	}
 
@@ -65,7 +65,7 @@ public class ChestsController : MonoBehaviour
 		chestWindow.transform.localScale = new Vector3(0f, 0f, 0f);
 		for (int i = 0; i < chests.Length; i++)
 		{
-			spriteRenderer[i].sprite = openingSprites[0];
+			chestImages[i].sprite = openingSprites[0];
 		}
 	}
 
@@ -172,10 +172,10 @@ public class ChestsController : MonoBehaviour
 		for (int i = 1; i < 3; i++)
 		{
 			yield return new WaitForSeconds(0.1f);
-			spriteRenderer[chestID].sprite = openingSprites[i];
+			chestImages[chestID].sprite = openingSprites[i];
 		}
 		yield return new WaitForSeconds(0.1f);
-		spriteRenderer[chestID].sprite = openedSprites[randOpenChestId];
+		chestImages[chestID].sprite = openedSprites[randOpenChestId];
 		// Type 4 is a coin prize, whose amount is drawn from the coin bag and written on the
 		// chest.
 		if (randOpenChestId == 4)
@@ -223,7 +223,7 @@ public class ChestsController : MonoBehaviour
 			openSound.Play();
 			yield return new WaitForSeconds(0.08f);
 			chests[chestID].GetComponentInChildren<Text>().enabled = false;
-			spriteRenderer[chestID].sprite = openingSprites[i];
+			chestImages[chestID].sprite = openingSprites[i];
 		}
 	}
 

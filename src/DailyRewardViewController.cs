@@ -14,7 +14,7 @@ public class DailyRewardViewController : MonoBehaviour {
     public ParticleSystem winChestParticle;
     public ParticleSystem highlightParticle;
     private Transform thisTransform;
-    private Image[] spriteRenderer;
+    private Image[] chestImages;
 
     private int selectedChestID;
 
@@ -84,9 +84,9 @@ public class DailyRewardViewController : MonoBehaviour {
         // The confirmation dialog starts hidden at zero scale; openChest scales it to 1 only after
         // a day-1 reward.
         dialog.localScale = Vector2.zero;
-        spriteRenderer = new Image[chests.Length];
+        chestImages = new Image[chests.Length];
         for (int i = 0; i < chests.Length; i++) {
-            spriteRenderer[i] = chests[i].GetComponent<Image>();
+            chestImages[i] = chests[i].GetComponent<Image>();
         }
     }
 
@@ -107,8 +107,8 @@ public class DailyRewardViewController : MonoBehaviour {
     }
 
     private void setAllClosed() {
-        for (int i = 0; i < spriteRenderer.Length; i++) {
-            spriteRenderer[i].sprite = openingSprites[0];
+        for (int i = 0; i < chestImages.Length; i++) {
+            chestImages[i].sprite = openingSprites[0];
         }
     }
 
@@ -193,13 +193,13 @@ public class DailyRewardViewController : MonoBehaviour {
             openSound.Play();
             for (int i = 1; i < 3; i++) {
                 yield return new WaitForSeconds(0.1f);
-                spriteRenderer[chestID].sprite = openingSprites[i];
+                chestImages[chestID].sprite = openingSprites[i];
             }
 
             yield return new WaitForSeconds(0.1f);
         }
 
-        spriteRenderer[chestID].sprite = openedSprites[REWARDS[chestID]];
+        chestImages[chestID].sprite = openedSprites[REWARDS[chestID]];
         if (REWARDS[chestID] == 4) {
             chests[chestID].GetComponentInChildren<Text>().enabled = true;
 
@@ -231,7 +231,7 @@ public class DailyRewardViewController : MonoBehaviour {
         for (int i = 2; i >= 0; i--) {
             yield return new WaitForSeconds(0.08f);
             chests[chestID].GetComponentInChildren<Text>().enabled = false;
-            spriteRenderer[chestID].sprite = openingSprites[i];
+            chestImages[chestID].sprite = openingSprites[i];
         }
     }
 
