@@ -143,13 +143,13 @@ public class ChestsController : MonoBehaviour
 	/// </summary>
 	private int getRandomWin(int[] winDistribution, int bottom, int top)
 	{
-		int num = GameController.random.Next(bottom, top);
-		while (winDistribution[num] == 0)
+		int slot = GameController.random.Next(bottom, top);
+		while (winDistribution[slot] == 0)
 		{
-			num = GameController.random.Next(bottom, top);
+			slot = GameController.random.Next(bottom, top);
 		}
-		winDistribution[num]--;
-		return num;
+		winDistribution[slot]--;
+		return slot;
 	}
 
 	private IEnumerator openChest(int chestID, bool openRest)
@@ -157,7 +157,7 @@ public class ChestsController : MonoBehaviour
 		GameController.canPause = false;
 		// Drawn before the early return below, so a skipped call still takes one prize out of the
 		// bag.
-		int randOpenChestId = getRandomWin(winTypeDistribution, 1, 5);
+		int winId = getRandomWin(winTypeDistribution, 1, 5);
 		if (!openRest && selectedChestID == chestID)
 		{
 			yield break;
@@ -175,10 +175,10 @@ public class ChestsController : MonoBehaviour
 			chestImages[chestID].sprite = openingSprites[i];
 		}
 		yield return new WaitForSeconds(0.1f);
-		chestImages[chestID].sprite = openedSprites[randOpenChestId];
+		chestImages[chestID].sprite = openedSprites[winId];
 		// Type 4 is a coin prize, whose amount is drawn from the coin bag and written on the
 		// chest.
-		if (randOpenChestId == 4)
+		if (winId == 4)
 		{
 			coinId = getRandomWin(winCoinsDistribution, 0, 4);
 			chests[chestID].GetComponentInChildren<Text>().enabled = true;
@@ -187,7 +187,7 @@ public class ChestsController : MonoBehaviour
 		if (openRest)
 		{
 			// Only the player's own chest pays out; the others are revealed for show.
-			if (getWinById(randOpenChestId))
+			if (getWinById(winId))
 			{
 				winChestParticle.transform.position = chests[selectedChestID].transform.position;
 				winChestParticle.Play();
@@ -239,9 +239,9 @@ public class ChestsController : MonoBehaviour
 		}
 	}
 
-	private bool getWinById(int chestID)
+	private bool getWinById(int winId)
 	{
-		switch (chestID)
+		switch (winId)
 		{
 		case 1:
 			GameController.Game.setNumberOfFreeSpins(3);
